@@ -281,8 +281,8 @@ namespace TestNokiaMap
 
         /// <summary>
         /// Copies flat coordinate arrays into the route, turning each pair of numbers into one
-        /// GeoPoint: element i goes to Longitude and i + 1 to Latitude. For example, {52.5338,
-        /// 13.2966} gives Longitude 52.5338 and Latitude 13.2966. Colour and width are set last.
+        /// GeoPoint: element i goes to Latitude and i + 1 to Longitude. For example, {52.5338,
+        /// 13.2966} gives Latitude 52.5338 and Longitude 13.2966. Colour and width are set last.
         /// </summary>
         private void setRouteInfo(RouteInfo route, double[] r0, double[] m0, Color lc0, uint lw0)
         {
@@ -293,16 +293,16 @@ namespace TestNokiaMap
             for (int i = 0; i < r0.Length; i += 2)
             {
                 point = new GeoPoint();
-                point.Longitude = r0[i];
-                point.Latitude = r0[i + 1];
+                point.Latitude = r0[i];
+                point.Longitude = r0[i + 1];
                 route.RoutePointList.Add(point);
             }
 
             for (int i = 0; i < m0.Length; i += 2)
             {
                 point = new GeoPoint();
-                point.Longitude = m0[i];
-                point.Latitude = m0[i + 1];
+                point.Latitude = m0[i];
+                point.Longitude = m0[i + 1];
                 route.RouteMarkerList.Add(point);
             }
             route.RouteColor = lc0;

@@ -56,11 +56,7 @@ namespace SampleCode.SamplePages
 
         private void addMarkerPoint_Click(object sender, RoutedEventArgs e)
         {
-            NotifyGeoPoint notifyGeoPoint = new NotifyGeoPoint();
-            NotifyGeoPoint lastNotifyGeoPoint = this.routePointList.Items[this.routePointList.Items.Count - 1] as NotifyGeoPoint;
-            notifyGeoPoint.Longitude = (Convert.ToDouble(lastNotifyGeoPoint.Longitude) + 0.02).ToString();
-            notifyGeoPoint.Latitude = (Convert.ToDouble(lastNotifyGeoPoint.Latitude) + 0.02).ToString();
-            this.routePointList.Items.Add(notifyGeoPoint);
+            SampleCodeCommon.AddNextPoint(this.routePointList);
         }
 
         private void LayoutRoot_Loaded(object sender, RoutedEventArgs e)
@@ -74,45 +70,7 @@ namespace SampleCode.SamplePages
 
         private void okButton_Click(object sender, RoutedEventArgs e)
         {
-            if (!IsPointListValid())
-            {
-                MessageBoxResult mbr = MessageBox.Show("输入的坐标有不符合规范的，离开将不会增加到路线中。请确认是否离开？", "警告", MessageBoxButton.OKCancel);
-                if (MessageBoxResult.OK == mbr)
-                {
-                    this.NavigationService.GoBack();
-                }
-                else
-                {
-                    return;
-                }
-            }
-            else
-            {
-                SampleCodeCommon.ItemGeoListToGeoPointList(this.routePointList, activeRoute.RouteMarkerList);
-                this.NavigationService.GoBack();
-            }
-        }
-
-        private Boolean IsPointListValid()
-        {
-            foreach (NotifyGeoPoint notifyGeoPoint in this.routePointList.Items)
-            {
-                if (notifyGeoPoint.Longitude == null || notifyGeoPoint.Longitude.Equals("") || notifyGeoPoint.Latitude == null || notifyGeoPoint.Latitude.Equals(""))
-                {
-                    return false;
-                }
-                double parsedValue;
-                if (!Double.TryParse(notifyGeoPoint.Longitude, out parsedValue) || !Double.TryParse(notifyGeoPoint.Latitude, out parsedValue))
-                {
-                    return false;
-                }
-                if ((-180 > Convert.ToDouble(notifyGeoPoint.Longitude) || 180 < Convert.ToDouble(notifyGeoPoint.Longitude))
-                    || (-90 > Convert.ToDouble(notifyGeoPoint.Latitude) || 90 < Convert.ToDouble(notifyGeoPoint.Latitude)))
-                {
-                    return false;
-                }
-            }
-            return true;
+            SampleCodeCommon.SavePointList(this.routePointList, activeRoute.RouteMarkerList, this.NavigationService);
         }
     }
 }

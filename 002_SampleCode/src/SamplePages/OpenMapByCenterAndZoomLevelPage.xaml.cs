@@ -1,0 +1,23 @@
+using System;
+using System.Windows;
+using Microsoft.Phone.Controls;
+
+namespace SampleCode
+{
+    public partial class OpenMapByCenterAndZoomLevelPage : PhoneApplicationPage
+    {
+        public OpenMapByCenterAndZoomLevelPage()
+        {
+            InitializeComponent();
+            SampleCodeCommon.InitalPointByCulture(textBox1, textBox2);
+        }
+
+        private void refreshButton_Click(object sender, RoutedEventArgs e)
+        {
+            nokiaMapControl1.SetAppIDAndToken(DefaultSettings.GetAppID(), DefaultSettings.GetToken());
+            nokiaMapControl1.SetCenter(SampleCodeCommon.TextToGeoPoint(textBox1, textBox2));
+            nokiaMapControl1.SetZoomLevel(Convert.ToInt32(textBox3.Text));
+            nokiaMapControl1.Refresh();
+        }
+    }
+}

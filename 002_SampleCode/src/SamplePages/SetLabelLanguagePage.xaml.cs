@@ -1,0 +1,21 @@
+using System.Windows;
+using Microsoft.Phone.Controls;
+using NokiaMapSDK;
+
+namespace SampleCode
+{
+    public partial class SetLabelLanguagePage : PhoneApplicationPage
+    {
+        public SetLabelLanguagePage()
+        {
+            InitializeComponent();
+        }
+
+        private void refreshButton_Click(object sender, RoutedEventArgs e)
+        {
+            nokiaMapControl1.SetAppIDAndToken(DefaultSettings.GetAppID(), DefaultSettings.GetToken());
+            nokiaMapControl1.SetLabelLanguage((LabelLanguageType)listPicker1.SelectedIndex);
+            nokiaMapControl1.Refresh();
+        }
+    }
+}
