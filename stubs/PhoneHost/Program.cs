@@ -20,6 +20,7 @@ internal static class Program
 {
     private static readonly UiThread ui = new UiThread();
     private static int shown;
+    private static int shownBeforeLastCommand;
 
     private static int Main(string[] args)
     {
@@ -47,6 +48,7 @@ internal static class Program
             Pump(TimeSpan.Zero);
             if (!Command(frame, line.Trim()))
                 return 0;
+            shownBeforeLastCommand = shown;
         }
         return 0;
     }
@@ -84,9 +86,8 @@ internal static class Program
                 Run(frame.GoBack);
                 break;
             case ("wait", null):
-                int before = shown;
                 DateTime until = DateTime.Now.AddSeconds(5);
-                while (shown == before && DateTime.Now < until)
+                while (shown == shownBeforeLastCommand && DateTime.Now < until)
                     Pump(TimeSpan.FromMilliseconds(100));
                 break;
             case ("show", null):
