@@ -3,7 +3,6 @@
 // its events to the component's methods, registers its name and adds its children. A DataTemplate
 // is kept unread; an element or attribute that it does not know is an error.
 using System.Collections;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using System.Windows.Controls;
