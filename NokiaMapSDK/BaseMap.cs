@@ -113,9 +113,11 @@ namespace NokiaMapSDK
             DownloadMapImageCompleted?.Invoke(error);
         }
 
-        /// <summary>The image that the last successful Refresh() downloaded.</summary>
+        /// <summary>The image that the last successful Refresh() downloaded; null before one has.</summary>
         public BitmapImage GetMapImage()
         {
+            if (mapImage == null)
+                return null;
             var image = new BitmapImage();
             image.SetSource(new MemoryStream(mapImage));
             return image;

@@ -130,6 +130,7 @@ public class JobTests
     [InlineData("en-US", "setRadius", "type textBox1 2500", "mapview?r=2500")]
     [InlineData("en-US", "setMarkerPosition", "", "mapview?m=52.528,13.3848")]
     [InlineData("zh-CN", "setMarkerPosition", "", "mapview?m=39.9,116.398")]
+    [InlineData("de-DE", "setMarkerPosition", "", "mapview?m=52.528,13.3848")]
     [InlineData("en-US", "setUncertainAreaRadius", "type textBox1 300", "mapview?m=39.853,116.2977&u=300")]
     [InlineData("en-US", "setMapType", "pick listPicker1 0", "mapview?t=0")]
     [InlineData("en-US", "setMapType", "pick listPicker1 1", "mapview?t=1")]
@@ -141,6 +142,7 @@ public class JobTests
     [InlineData("en-US", "setPIP", "uncheck checkBox1", "mapview?pip=0")]
     [InlineData("en-US", "setLabelLanguage", "pick listPicker1 2", "mapview?ml=ger")]
     [InlineData("en-US", "markPOI", "type listBox1 0 Longitude 13.5", "mapview?z=10&poi=52.534,13.5,52.544,13.3748,52.554,13.3948,52.584,13.4348,52.534,13.3848")]
+    [InlineData("de-DE", "markPOI", "", "mapview?poi=52.534,13.3848,52.544,13.3748,52.554,13.3948,52.584,13.4348,52.534,13.3848")]
     [InlineData("en-US", "setMergedOverlappingMarker", "check checkBox1", "mapview?z=10&mo=1")]
     [InlineData("en-US", "setPlaceInfo", "type textBox2 dresden", "mapview?co=germany&ci=dresden&s=markt&n=9&zi=04109")]
     [InlineData("en-US", "setInfoBoxPosition", "pick listPicker1 1", "mapview?co=germany&ci=leipzig&i=1")]
@@ -168,8 +170,9 @@ public class JobTests
     {
         string output = Run("SampleCode", "tap simpleRoute; tap addRouteButton; tap okButton; tap addRouteButton; tap addRoutePointButton; tap okButton; "
             + "tap addMarkersButton; type routePointList 1 Latitude 95; tap okButton; "
-            + "tap addMarkersButton; tap okButton; tap okButton; show; tap refreshButton; wait; tap refreshButton; wait");
+            + "tap addMarkersButton; tap okButton; type routeColorRedTextBox 256; tap okButton; type routeColorRedTextBox 0; tap okButton; show; tap refreshButton; wait; tap refreshButton; wait");
         Assert.Contains("message: 警告: ", output);
+        Assert.Contains("message: Value was either too large or too small for an unsigned byte.", output);
         Assert.Contains("listBox1: ListBox RoutePointList=5 points RouteMarkerList=2 points", output);
         string[] requests = Requests(output);
         Assert.Equal(2, requests.Length);

@@ -325,6 +325,9 @@ namespace TestNokiaMap
 
             // get downloaded map image
             BitmapImage mapImage = baseMap.GetMapImage(); 
+            // A map built after the one that finished has no image yet; its own completion shows it.
+            if (mapImage == null)
+                return;
             // Replacing Source swaps out whatever map the control showed before.
             img.Source = mapImage;
         }

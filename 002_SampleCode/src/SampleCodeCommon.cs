@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
@@ -50,8 +51,8 @@ namespace SampleCode
         public static GeoPoint TextToGeoPoint(TextBox longitudeTextBox, TextBox latitudeTextBox)
         {
             GeoPoint gp = new GeoPoint();
-            gp.Longitude = Convert.ToDouble(longitudeTextBox.Text);
-            gp.Latitude = Convert.ToDouble(latitudeTextBox.Text);
+            gp.Longitude = Convert.ToDouble(longitudeTextBox.Text, CultureInfo.InvariantCulture);
+            gp.Latitude = Convert.ToDouble(latitudeTextBox.Text, CultureInfo.InvariantCulture);
             return gp;
         }
 

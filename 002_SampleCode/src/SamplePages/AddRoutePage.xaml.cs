@@ -37,19 +37,27 @@ namespace SampleCode.SamplePages
 
         private void okButton_Click(object sender, RoutedEventArgs e)
         {
-            routeInfoData.RouteWidth = Convert.ToUInt32(routeWidthTextBox.Text);
-            Color color = routeInfoData.RouteColor;
-            color.R = Convert.ToByte(routeColorRedTextBox.Text);
-            color.G = Convert.ToByte(routeColorGreenTextBox.Text);
-            color.B = Convert.ToByte(routeColorBlueTextBox.Text);
-            color.A = 255;
-            routeInfoData.RouteColor = color;
-            Color shadowcolor = routeInfoData.RouteShadowColor;
-            shadowcolor.R = Convert.ToByte(shadowColorRedTextBox.Text);
-            shadowcolor.G = Convert.ToByte(shadowColorGreenTextBox.Text);
-            shadowcolor.B = Convert.ToByte(shadowColorBlueTextBox.Text);
-            shadowcolor.A = 255;
-            routeInfoData.RouteShadowColor = shadowcolor;
+            try
+            {
+                routeInfoData.RouteWidth = Convert.ToUInt32(routeWidthTextBox.Text);
+                Color color = routeInfoData.RouteColor;
+                color.R = Convert.ToByte(routeColorRedTextBox.Text);
+                color.G = Convert.ToByte(routeColorGreenTextBox.Text);
+                color.B = Convert.ToByte(routeColorBlueTextBox.Text);
+                color.A = 255;
+                routeInfoData.RouteColor = color;
+                Color shadowcolor = routeInfoData.RouteShadowColor;
+                shadowcolor.R = Convert.ToByte(shadowColorRedTextBox.Text);
+                shadowcolor.G = Convert.ToByte(shadowColorGreenTextBox.Text);
+                shadowcolor.B = Convert.ToByte(shadowColorBlueTextBox.Text);
+                shadowcolor.A = 255;
+                routeInfoData.RouteShadowColor = shadowcolor;
+            }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+            {
+                MessageBox.Show(ex.Message);
+                return;
+            }
 
             routeListData.Add(routeInfoData);
             (System.Windows.Application.Current as App).route = null; 

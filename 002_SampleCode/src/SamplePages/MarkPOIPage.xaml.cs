@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Phone.Controls;
@@ -128,8 +129,8 @@ namespace SampleCode
             foreach (NotifyGeoPoint notifyGeoPoint in this.Items)
             {
                 GeoPoint gp = new GeoPoint();
-                gp.Longitude = Convert.ToDouble(notifyGeoPoint.Longitude);
-                gp.Latitude = Convert.ToDouble(notifyGeoPoint.Latitude);
+                gp.Longitude = Convert.ToDouble(notifyGeoPoint.Longitude, CultureInfo.InvariantCulture);
+                gp.Latitude = Convert.ToDouble(notifyGeoPoint.Latitude, CultureInfo.InvariantCulture);
                 geoPointList.Add(gp);
             }
             this.nokiaMapControl1.SetAppIDAndToken(DefaultSettings.GetAppID(), DefaultSettings.GetToken());

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
@@ -38,8 +39,8 @@ namespace SampleCode
         private void refreshButton_Click(object sender, RoutedEventArgs e)
         {
             NokiaMapSDK.GeoPoint geoPoint = new NokiaMapSDK.GeoPoint();
-            geoPoint.Longitude = Convert.ToDouble(textBox1.Text);
-            geoPoint.Latitude = Convert.ToDouble(textBox2.Text);
+            geoPoint.Longitude = Convert.ToDouble(textBox1.Text, CultureInfo.InvariantCulture);
+            geoPoint.Latitude = Convert.ToDouble(textBox2.Text, CultureInfo.InvariantCulture);
             nokiaMapControl1.SetAppIDAndToken(DefaultSettings.GetAppID(), DefaultSettings.GetToken());
             nokiaMapControl1.SetMarkerPosition(geoPoint);
             nokiaMapControl1.Refresh();

@@ -18,7 +18,8 @@ namespace SampleCode
 
         private void refreshButton_Click(object sender, RoutedEventArgs e)
         {
-            if (false == Regex.IsMatch(textBox1.Text.Trim(), @"^[0-9]+$"))
+            int radius;
+            if (false == Regex.IsMatch(textBox1.Text.Trim(), @"^[0-9]+$") || false == int.TryParse(textBox1.Text, out radius))
             {
                 MessageBox.Show("请输入数字! ");
                 return;
@@ -28,7 +29,7 @@ namespace SampleCode
             geoPoint.Latitude = 39.853;
             nokiaMapControl1.SetMarkerPosition(geoPoint); 
             nokiaMapControl1.SetAppIDAndToken(DefaultSettings.GetAppID(),DefaultSettings.GetToken());
-            nokiaMapControl1.SetUncertainAreaRadius(Convert.ToInt32(textBox1.Text));
+            nokiaMapControl1.SetUncertainAreaRadius(radius);
             nokiaMapControl1.Refresh();
         }
     }
